@@ -17,7 +17,7 @@ namespace DrateVik.Example {
 		const int columns = 16, rows = 6;
 
 		/// <summary>
-		/// A monospace font of printable ASCII on a grid of the (blank) font texture: cells 1 wide
+		/// A monospace font of printable ASCII on a 16 by 6 grid of a texture that nothing draws: cells 1 wide
 		/// and 2 high.
 		/// </summary>
 		public static readonly BitmapFont font = Font();

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using DrateVik.Clipping;
@@ -25,10 +27,14 @@ namespace DrateVik.Tests {
 		[Fact]
 		public void FrameRateTextIsRebuiltAndTheObjectMoves () {
 			GameObject root = Scenes.Load("clipping");
-			Transform moving = root.transform.GetComponentsInChildren<ClippingExample>(true)[0].transform;
+			ClippingExample example = root.transform.GetComponentsInChildren<ClippingExample>(true)[0];
 			Assert.Contains("Your average frame rate is 30.00. This scene has\nbeen running for 1.00 seconds.", Program.Run("frames 30"));
+			MethodInfo update = typeof(ClippingExample).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic);
+			long before = GC.GetAllocatedBytesForCurrentThread();
+			update.Invoke(example, null);
+			Assert.Equal(before, GC.GetAllocatedBytesForCurrentThread());
 			Program.Run("frames 360");
-			Assert.NotEqual(Vector3.zero, moving.localPosition);
+			Assert.NotEqual(Vector3.zero, example.transform.localPosition);
 		}
 
 		[Fact]
