@@ -3,7 +3,6 @@ namespace UnityEngine {
 
 	/// <summary>How an object is kept and shown.</summary>
 	public enum HideFlags {
-		None,
 		HideAndDontSave
 	}
 }

@@ -11,11 +11,13 @@ namespace UnityEngine {
 		internal void SetEnabled (bool active) {
 			if (active != enabled) {
 				enabled = active;
-				if (active && !awake) {
-					awake = true;
-					Send("Awake");
+				if (active) {
+					if (!awake) {
+						awake = true;
+						Send("Awake");
+					}
+					Send("OnEnable");
 				}
-				Send(active ? "OnEnable" : "OnDisable");
 			}
 		}
 

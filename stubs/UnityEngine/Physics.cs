@@ -8,7 +8,8 @@ namespace UnityEngine {
 	public static class Physics {
 		/// <summary>Whether the ray hits a collider; hit is the nearest.</summary>
 		public static bool Raycast (Ray ray, out RaycastHit hit) {
-			hit = new RaycastHit { distance = float.PositiveInfinity };
+			hit = new RaycastHit();
+			float nearest = float.PositiveInfinity;
 			foreach (GameObject obj in GameObject.all) {
 				if (!obj.activeInHierarchy) {
 					continue;
@@ -21,8 +22,9 @@ namespace UnityEngine {
 					N.Vector3 b = (center + half - origin) / direction;
 					N.Vector3 near = N.Vector3.Min(a, b), far = N.Vector3.Max(a, b);
 					float enter = Math.Max(0f, Math.Max(near.X, Math.Max(near.Y, near.Z)));
-					if (enter <= Math.Min(far.X, Math.Min(far.Y, far.Z)) && enter < hit.distance) {
-						hit = new RaycastHit { point = ray.origin + ray.direction * enter, distance = enter, collider = box };
+					if (enter <= Math.Min(far.X, Math.Min(far.Y, far.Z)) && enter < nearest) {
+						nearest = enter;
+						hit = new RaycastHit { point = ray.origin + ray.direction * enter, collider = box };
 					}
 				}
 			}

@@ -6,9 +6,6 @@ namespace UnityEngine {
 		/// <summary>The world point hit.</summary>
 		public Vector3 point;
 
-		/// <summary>The distance along the ray.</summary>
-		public float distance;
-
 		/// <summary>The collider hit.</summary>
 		public BoxCollider collider;
 	}
