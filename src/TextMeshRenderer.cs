@@ -85,7 +85,13 @@ namespace DrateVik.TextBox {
 		/// Destroy the mesh to prevent leaks.
 		/// </summary>
 		protected void OnDestroy () {
-			Destroy(mesh);
+			// Destroy is refused outside play mode, where this also runs.
+			if (Application.isPlaying) {
+				Destroy(mesh);
+			}
+			else {
+				DestroyImmediate(mesh);
+			}
 			mesh = null;
 		}
 

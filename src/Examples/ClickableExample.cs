@@ -267,6 +267,9 @@ namespace DrateVik.TextBox.Examples {
 		public void OnPointerExit(PointerEventData eventData)
 		{
 			hasPointer = false;
+			// Update skips without a pointer, so a link's hover cursor is put back here.
+			hasActiveKey = false;
+			Cursor.SetCursor(cursorNormal, Vector2.zero, CursorMode.Auto);
 			// Resetting forces the next Update to re-test even if the mouse returns to the same
 			// pixel.
 			lastCurorPosition = Vector2.zero;

@@ -6,6 +6,9 @@ namespace UnityEngine {
 		/// <summary>The frame rate asked for.</summary>
 		public static int targetFrameRate;
 
+		/// <summary>Whether the program is playing; the host always plays.</summary>
+		public static bool isPlaying = true;
+
 		/// <summary>The platform the program runs on.</summary>
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 	}

@@ -18,6 +18,11 @@ namespace UnityEngine {
 			}
 		}
 
+		/// <summary>Destroys the object at once.</summary>
+		public static void DestroyImmediate (Object obj) {
+			Destroy(obj);
+		}
+
 		/// <summary>Whether the object exists and is not destroyed.</summary>
 		public static implicit operator bool (Object obj) {
 			return obj is not null && !obj.destroyed;
