@@ -112,7 +112,7 @@ namespace DrateVik.Example {
 			if (Scenes.editorCursor != null && Scenes.editorCursor.gameObject.activeSelf) {
 				var bounds = Scenes.editorCursor.ContentBounds;
 				screen.AppendLine(FormattableString.Invariant(
-					$"editor cursor: at {bounds.center.x:0.##} {bounds.center.y:0.##}, {2f * bounds.extends.y:0.##} high"));
+					$"editor cursor: at {bounds.center.x:0.##} {bounds.center.y:0.##}, {2f * bounds.extents.y:0.##} high"));
 			}
 			return screen.ToString();
 		}

@@ -78,7 +78,7 @@ namespace DrateVik.Example {
 				GameObject cursor = Make("Cursor", box.transform);
 				cursor.SetActive(false);
 				editorCursor = editor.cursorElement = cursor.AddComponent<ClippedElement>();
-				editorCursor.ContentBounds = new Bounds2D { extends = new Vector2(0.1f, 1f) };
+				editorCursor.ContentBounds = new Bounds2D { extents = new Vector2(0.1f, 1f) };
 			}
 			else if (name == "timer") {
 				TextBox.TextBox box = Box<TextMeshRenderer>("Timer", root.transform, Vector3.zero, 60f, 4f, "Milliseconds since the start: ");

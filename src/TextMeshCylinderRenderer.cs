@@ -60,19 +60,19 @@ namespace DrateVik.TextBox
 				colors[i + 1] = colors[i + 2] = colors[i + 3] = meta.color;
 
 			Vector3 p;
-			float a, x;
+			float a, angle;
 			// The negative radius flips the bend so text faces outward; a zero radius gives a zero
 			// scale, collapsing every vertex onto the axis instead of dividing by zero.
 			float r = -radius;
-			float scaleCurcumference = r == 0f ? 0f : 1f / r;
+			float scaleCircumference = r == 0f ? 0f : 1f / r;
 			// Horizontal bends along y, so x stays linear; otherwise x is wrapped and y stays
 			// linear. Vertex order 0-1-2-3 must match the uv corners set above.
 			if (revolveAxis == CylinderRevolveAxis.Horizontal)
 			{
-				x = (offset.y + meta.scale * charData.yOffset + meta.positionInBox.y) * scaleCurcumference;
+				angle = (offset.y + meta.scale * charData.yOffset + meta.positionInBox.y) * scaleCircumference;
 				p.x = a = offset.x + meta.scale * charData.xOffset + meta.positionInBox.x;
-				p.y = Mathf.Sin(x) * r;
-				p.z = Mathf.Cos(x) * r;
+				p.y = Mathf.Sin(angle) * r;
+				p.z = Mathf.Cos(angle) * r;
 				vertices[i] = p;
 
 				p.x += meta.scale * charData.width;
@@ -80,9 +80,9 @@ namespace DrateVik.TextBox
 
 				// The angle steps by height / radius, e.g. height 1 at radius 2 adds half a
 				// radian.
-				x -= charData.height * meta.scale * scaleCurcumference;
-				p.y = Mathf.Sin(x) * r;
-				p.z = Mathf.Cos(x) * r;
+				angle -= charData.height * meta.scale * scaleCircumference;
+				p.y = Mathf.Sin(angle) * r;
+				p.z = Mathf.Cos(angle) * r;
 				vertices[i + 2] = p;
 
 				p.x = a;
@@ -90,19 +90,19 @@ namespace DrateVik.TextBox
 			}
 			else
 			{
-				x = (offset.x + meta.scale * charData.xOffset + meta.positionInBox.x) * scaleCurcumference;
-				p.x = Mathf.Sin(x) * r;
+				angle = (offset.x + meta.scale * charData.xOffset + meta.positionInBox.x) * scaleCircumference;
+				p.x = Mathf.Sin(angle) * r;
 				p.y = a = offset.y + meta.scale * charData.yOffset + meta.positionInBox.y;
-				p.z = Mathf.Cos(x) * r;
+				p.z = Mathf.Cos(angle) * r;
 				vertices[i] = p;
 
 				p.y -= meta.scale * charData.height;
 				// Written out of order so that p only needs its y reset at the end for vertex 1.
 				vertices[i + 3] = p;
 
-				x += charData.width * meta.scale * scaleCurcumference;
-				p.x = Mathf.Sin(x) * r;
-				p.z = Mathf.Cos(x) * r;
+				angle += charData.width * meta.scale * scaleCircumference;
+				p.x = Mathf.Sin(angle) * r;
+				p.z = Mathf.Cos(angle) * r;
 				vertices[i + 2] = p;
 
 				p.y = a;

@@ -68,7 +68,7 @@ namespace DrateVik.TextBox {
 		/// <summary>
 		/// The number of characters that were rendered in the last prepare-apply cycle.
 		/// </summary>
-		protected int lastRendererCharCount;
+		protected int lastRenderedCharCount;
 
 		/// <summary>
 		/// The vertex index currently being filled.
@@ -114,7 +114,7 @@ namespace DrateVik.TextBox {
 		/// set when a UV2 mode is used. Cached for performance.
 		/// </summary>
 		[NonSerialized]
-		private float textBoxWidthFactor, textboxHeightFactor;
+		private float textBoxWidthFactor, textBoxHeightFactor;
 
 		//If resizing occured, or we need more/less room, construct proper arrays.
 		//Otherwise collapse the unused vertices.
@@ -137,7 +137,7 @@ namespace DrateVik.TextBox {
 			currentVertexIndex = 0;
 			// When the count grows but capacity suffices, existing quads and triangles are reused
 			// as they are.
-			if (lastRendererCharCount < renderedCharCount) {
+			if (lastRenderedCharCount < renderedCharCount) {
 				if (vertices == null || vertices.Length < renderedCharCount * 4) {
 					//If there is already a mesh to reuse geometry from, expand,
 					//otherwise construct.
@@ -155,7 +155,7 @@ namespace DrateVik.TextBox {
 						// example, 12 existing quads, last count 10, now 20 with chunkSize 4 gives
 						// 12 + 12 = 24 quads.
 						vertexCount = vertices.Length / 4 +
-							((renderedCharCount - lastRendererCharCount - 1) / chunkSize + 1) * chunkSize;
+							((renderedCharCount - lastRenderedCharCount - 1) / chunkSize + 1) * chunkSize;
 						// Array.Resize keeps existing entries, so triangle indices are only
 						// written for the newly added quads.
 						i = vertices.Length;
@@ -186,18 +186,18 @@ namespace DrateVik.TextBox {
 					meshResized = true;
 				}
 			}
-			else if (lastRendererCharCount > renderedCharCount) {
+			else if (lastRenderedCharCount > renderedCharCount) {
 				// Quads no longer used are collapsed to one point so they draw nothing without
 				// shrinking the arrays. Only the range between the new and the previous count
 				// needs it.
-				for (int i = renderedCharCount * 4, lastIndex = lastRendererCharCount * 4; i < lastIndex; i += 4) {
+				for (int i = renderedCharCount * 4, lastIndex = lastRenderedCharCount * 4; i < lastIndex; i += 4) {
 					vertices[i] = vertices[i + 1] = vertices[i + 2] = vertices[i + 3] = hidden;
 				}
 			}
 
 			if (uv2Mode != TextMeshRendererUV2Mode.None) {
 				textBoxWidthFactor = 1f / textBox.width;
-				textboxHeightFactor = 1f / textBox.maxHeight;
+				textBoxHeightFactor = 1f / textBox.maxHeight;
 			}
 			
 			// Matches the text box layer so camera culling treats the text like its box.
@@ -286,7 +286,7 @@ namespace DrateVik.TextBox {
 			// Box positions run downward from 0 at the top, so the top maps to 1. For example,
 			// maxHeight 200 and y = -50 gives 0.75. The offset is left out to keep UV2 in box
 			// space.
-			uv2Temp.y = 1f + position.y * textboxHeightFactor;
+			uv2Temp.y = 1f + position.y * textBoxHeightFactor;
 			
 			vertices[index] = vertexTemp;
 			uv2[index] = uv2Temp;
@@ -297,7 +297,7 @@ namespace DrateVik.TextBox {
 			uv2[index + 1] = uv2Temp;
 			
 			vertexTemp.y -= height;
-			uv2Temp.y -= height * textboxHeightFactor;
+			uv2Temp.y -= height * textBoxHeightFactor;
 			vertices[index + 2] = vertexTemp;
 			uv2[index + 2] = uv2Temp;
 			
@@ -369,7 +369,7 @@ namespace DrateVik.TextBox {
 				}
 				gameObject.SetActive(true);
 			}
-			lastRendererCharCount = renderedCharCount;
+			lastRenderedCharCount = renderedCharCount;
 		}
 
 		private static int clipBoundsShaderId;

@@ -15,7 +15,7 @@ namespace DrateVik.Tests {
 			ClipBox clipBox = Scenes.ClipBox(root.transform, 10f, 4f);
 			TextBox.TextBox box = Scenes.Box<TextMeshRenderer>("Box", clipBox.content, Vector3.zero, 10f, 10f, "ab\ncd\nef");
 			ClippedElement element = Scenes.Make("Element", clipBox.content).AddComponent<ClippedElement>();
-			element.ContentBounds = new Bounds2D { center = new Vector2(3f, 0f), extends = new Vector2(1f, 1f) };
+			element.ContentBounds = new Bounds2D { center = new Vector2(3f, 0f), extents = new Vector2(1f, 1f) };
 			root.SetActive(true);
 			Assert.Equal(new Bounds(new Vector3(3f, 0f, 0f), new Vector3(2f, 2f, 0f)), MeshOf(element).bounds);
 

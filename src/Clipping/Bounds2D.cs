@@ -17,14 +17,14 @@ namespace DrateVik.Clipping {
 		/// <summary>
 		/// Half the rectangle's size.
 		/// </summary>
-		public Vector2 extends;
+		public Vector2 extents;
 
 		/// <summary>
 		/// (min x, min y, max x, max y).
 		/// </summary>
 		public Vector4 AsVector4 {
 			get {
-				return new Vector4(center.x - extends.x, center.y - extends.y, center.x + extends.x, center.y + extends.y);
+				return new Vector4(center.x - extents.x, center.y - extents.y, center.x + extents.x, center.y + extents.y);
 			}
 		}
 	}

@@ -114,7 +114,7 @@ namespace DrateVik.Clipping {
 		Bounds2D ViewportIn (Transform part) {
 			Bounds2D viewport;
 			viewport.center = part.InverseTransformPoint(transform.TransformPoint(Vector3.zero));
-			viewport.extends = new Vector2(viewportSize.x * 0.5f, viewportSize.y * 0.5f);
+			viewport.extents = new Vector2(viewportSize.x * 0.5f, viewportSize.y * 0.5f);
 			return viewport;
 		}
 	}

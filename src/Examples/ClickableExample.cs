@@ -237,7 +237,7 @@ namespace DrateVik.TextBox.Examples {
 		string activeKey;
 		bool hasPointer;
 		bool hasActiveKey;
-		Vector3 lastCurorPosition;
+		Vector3 lastCursorPosition;
 
 		// Remember good frame rate.
 		void OnEnable()
@@ -272,7 +272,7 @@ namespace DrateVik.TextBox.Examples {
 			Cursor.SetCursor(cursorNormal, Vector2.zero, CursorMode.Auto);
 			// Resetting forces the next Update to re-test even if the mouse returns to the same
 			// pixel.
-			lastCurorPosition = Vector2.zero;
+			lastCursorPosition = Vector2.zero;
 		}
 
 		/// <summary>
@@ -288,7 +288,7 @@ namespace DrateVik.TextBox.Examples {
 				SetText(texts[activeKey]);
 				// The new text puts different words under a pointer that may not have moved, so
 				// the next frame must raycast again.
-				lastCurorPosition = Vector2.zero;
+				lastCursorPosition = Vector2.zero;
 			}
 		}
 
@@ -298,18 +298,18 @@ namespace DrateVik.TextBox.Examples {
 		void Update()
 		{
 			// If no pointer or cursor didn't move, nothing happens.
-			if (!hasPointer || Input.mousePosition == lastCurorPosition)
+			if (!hasPointer || Input.mousePosition == lastCursorPosition)
 			{
 				return;
 			}
-			lastCurorPosition = Input.mousePosition;
+			lastCursorPosition = Input.mousePosition;
 			bool didHit = false;
 
 			// Check for overlapping text at pointer position.
 			RaycastHit hit;
 			// Any collider counts as a hit; the meta-tag lookup then decides whether a link is
 			// under the pointer.
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(lastCurorPosition), out hit))
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(lastCursorPosition), out hit))
 			{
 				activeKey = textBox.GetInnermostMetaTag(hit.point);
 				// An empty tag means no link under the point.

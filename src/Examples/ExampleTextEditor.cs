@@ -123,7 +123,7 @@ namespace DrateVik.TextBox.Examples {
 			// Centres the cursor vertically on its line. boundsTop is offset by line.bottom, then
 			// by half the line height.
 			bounds.center.y = box.boundsTop + line.bottom + halfHeight;
-			bounds.extends.y = halfHeight;
+			bounds.extents.y = halfHeight;
 			cursorElement.ContentBounds = bounds;
 		}
 	}
